@@ -6,7 +6,6 @@ namespace PATestRTApplication.Generated
     using Agilent.SS.Framework.DynamicProxy;
     using Agilent.SS.Application;
     using Agilent.SS.Application.PATest;
-    using Agilent.SS.Application.MeasFramework;
 
     #region Proxy for Agilent.SS.Application.PATest.DpdSettings
 

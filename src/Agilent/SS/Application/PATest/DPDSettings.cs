@@ -2,7 +2,6 @@ using System;
 
 using Agilent.SS.Framework;
 using Agilent.SS.Application;
-using Agilent.SS.Application.MeasFramework;
 using Agilent.SS.Application.PATest;
 
 namespace Agilent.SS.Application.PATest

@@ -5,13 +5,7 @@ using Agilent.SS.Framework;
 
 namespace Agilent.SS.Application.PATest
 {
-    public enum ByteOrder
-    {
-        Regular = 0,
-        Swapped,
-    }
-
-    public class PATestAppSettings : WaveformSettings
+    public partial class PATestAppSettings
     {
         #region Defined categories
         const string catBasic = "1. Basic";

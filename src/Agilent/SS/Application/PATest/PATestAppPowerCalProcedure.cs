@@ -1,19 +1,24 @@
 using Agilent.SS.Api;
+using Agilent.SS.Api.Calibration;
 using Agilent.SS.Framework;
+using Agilent.SS.Application.PowerCal;
 using Agilent.SS.Application.Procedure;
 
 namespace Agilent.SS.Application.PATest
 {
     /// <summary>
+    /// Procedure invoked by PowerCalTask 
     /// Procedure that performs the baseband power calibration.
     /// </summary>
     public class PATestAppPowerCalProcedure : BbgPowerCalProcedure
     {
+        #region Constructor
         public PATestAppPowerCalProcedure(PATestApplication app)
             : base(app)
         {
             
         }
+        #endregion
 
         protected override void OnPrepareForProcedure(object[] args)
         {

@@ -3,7 +3,7 @@ using Agilent.SS.Framework;
 
 namespace Agilent.SS.Application.PATest
 {
-    public class PATestAppSettings : WaveformAppBase.BBGWaveformSettings
+    public partial class PATestAppSettings : WaveformAppBase.BBGWaveformSettings
     {
         #region Overrides
         protected override SettingFlags GetSettingFlag(System.Reflection.PropertyInfo property)

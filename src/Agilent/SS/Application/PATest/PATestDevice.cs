@@ -79,7 +79,7 @@ namespace Agilent.SS.Application.PATest
             // lookup.
             if (pendingParameter == "UpdateDpdAmam" || pendingParameter == "DpdLutAmAm")
             {
-                if (etdpdSetting.DpdSettings.ConversionInputType == InputSampleType.Cm)
+                if (etdpdSetting.DpdSettings.ConversionInputType == ConversionInputType.NormalizedIQAmplitude)
                 {
                     SendLutTable(isAmam: true, isShapingTable: false, Table: etdpdSetting.DpdSettings.GetLutTableAmAm(etdpdSetting.GetAbsolutePeakVoltage()));
                 }
@@ -98,7 +98,7 @@ namespace Agilent.SS.Application.PATest
 
             if (pendingParameter == "UpdateDpdAmpm" || pendingParameter == "DpdLutAmPm")
             {
-                if (etdpdSetting.DpdSettings.ConversionInputType == InputSampleType.Cm)
+                if (etdpdSetting.DpdSettings.ConversionInputType == ConversionInputType.NormalizedIQAmplitude)
                 {
                     SendLutTable(isAmam: false, isShapingTable: false, Table: etdpdSetting.DpdSettings.GetLutTableAmPm(etdpdSetting.GetAbsolutePeakVoltage()));
                 }

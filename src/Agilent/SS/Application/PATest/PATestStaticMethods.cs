@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using Agilent.SignalSolution.UserInterface.Common;
 
 namespace Agilent.SS.Application.PATest
 {

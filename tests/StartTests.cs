@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using Agilent.SS.Api;
+using Agilent.SS.Application.PATest;
+using Agilent.SS.Framework;
+using Xunit;
+
+namespace PATest.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void J1_MefExportLoadsAndStarts()
+        {
+            using (var catalog = new DirectoryCatalog(AppContext.BaseDirectory, "Agilent.SS.Application.PATest.dll"))
+            using (var container = new CompositionContainer(catalog))
+            {
+                var export = container.GetExports<ApplicationBase, IDictionary<string, object>>()
+                    .Single(e => (string)e.Metadata["ScpiMnemonic"] == "PATest");
+                var app = Assert.IsType<PATestApplication>(export.Value);
+                using (var host = new TestHost(app))
+                {
+                    Assert.Equal("PATest", app.ApplicationInfo.ScpiMnemonic);
+                    Assert.Equal("PA Test", app.ApplicationInfo.Name);
+                    Assert.Equal("2.0.1.0", app.Version);
+                    Assert.IsType<PATestAppStartupProcedure>(app.StartupProcedure);
+                    Assert.IsType<PATestAppArmProcedure>(app.ArmProcedure);
+                    Assert.IsType<PATestAppPowerCalProcedure>(app.PowerCalProcedure);
+                    Assert.IsType<PATestAppPlayProcedure>(app.PlayProcedure);
+                    Assert.IsType<PATestAppStopProcedure>(app.StopProcedure);
+                    Assert.True(app.IsActive);
+                    Assert.False(app.IsArb);
+
+                    var filter = (PropertyGridFilter)app.SettingProvider.GetService(typeof(PropertyGridFilter));
+                    Assert.False(filter.IsVisible(Property("3. Marker")));
+                    Assert.True(filter.IsVisible(Property("1. Basic")));
+                }
+            }
+        }
+
+        private static PropertyDescriptor Property(string category)
+        {
+            return TypeDescriptor.CreateProperty(typeof(PATestAppSettings), "MarkerOffset", typeof(int), new CategoryAttribute(category));
+        }
+    }
+}
