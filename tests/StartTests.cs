@@ -41,6 +41,37 @@ namespace PATest.Tests
             }
         }
 
+        [Fact]
+        public void J2_LicenceManagerFindsNoLicenceForTheAppKey()
+        {
+            using (var host = new TestHost())
+            {
+                Assert.Equal("LicenseInfo", host.App.ApplicationLicenseInfo.GetType().Name);
+                Assert.False(host.App.ApplicationLicenseInfo.IsLicensed);
+            }
+        }
+
+        [Fact]
+        public void J3_ConfigurationTunesTheSignalGeneratorPeer()
+        {
+            using (var host = new TestHost())
+            {
+                Assert.Equal(1e9, host.Peer.Frequency);
+                Assert.Equal(-10, host.Peer.Amplitude);
+            }
+        }
+
+        [Fact]
+        public void J14_OpeningTheDeviceEnablesTheTsRxGasket()
+        {
+            var gasket = PATestAppRegisterMapper.GetInstance()["GASKET_CTRL.TSRX_ENABLE"];
+            int before = gasket.Writes.Count;
+            using (var host = new TestHost())
+            {
+                Assert.Equal(new[] { 1 }, gasket.Writes.Skip(before));
+            }
+        }
+
         private static PropertyDescriptor Property(string category)
         {
             return TypeDescriptor.CreateProperty(typeof(PATestAppSettings), "MarkerOffset", typeof(int), new CategoryAttribute(category));

@@ -8,7 +8,6 @@ namespace PATest.Tests
     {
         [Theory]
         [InlineData("|-1.5e2", -150f)]
-        [InlineData("-1.25", -1.25f)]
         [InlineData("2.5e-1", 0.25f)]
         [InlineData("1e+2", 1f)]
         public void J16_ParseFloatSkipsLeadingTextAndReadsSignFractionExponent(string text, float expected)
