@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Composition.Hosting;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using Agilent.SS.Api;
 using Agilent.SS.Application.PATest;
 using Agilent.SS.Framework;
@@ -48,6 +50,28 @@ namespace PATest.Tests
             {
                 Assert.Equal("LicenseInfo", host.App.ApplicationLicenseInfo.GetType().Name);
                 Assert.False(host.App.ApplicationLicenseInfo.IsLicensed);
+            }
+        }
+
+        [Fact]
+        public void J2_ExampleHostRefusesArmPlayAndPowerCal()
+        {
+            MethodInfo main = Assembly.Load("PATestHost").GetType("PATestHost.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+            TextWriter console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                main.Invoke(null, new object[] { new[] { "arm", "play", "powercal" } });
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Contains("Licensed: False", output.ToString());
+            foreach (string step in new[] { "arm", "play", "powercal" })
+            {
+                Assert.Contains(step + ": refused, PA Test is not licensed", output.ToString());
             }
         }
 
