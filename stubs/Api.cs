@@ -227,7 +227,7 @@ namespace Agilent.SS.Api
 
         public string PayloadName { get; private set; }
 
-        public string GetPath(string name)
+        private string GetPath(string name)
         {
             return Path.Combine(m_folder, name.Substring(name.IndexOf(':') + 1));
         }

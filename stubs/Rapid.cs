@@ -72,8 +72,8 @@ namespace RAPID_Framework
 
     public class Client
     {
-        private const int GetAppNameId = -1;
-        private const int GetAppVersionId = -2;
+        internal const int GetAppNameId = -1;
+        internal const int GetAppVersionId = -2;
         private readonly IRapidConnection m_connection;
         private int m_seqNo;
 
@@ -186,7 +186,7 @@ namespace RAPID_Framework
             {
                 words[i] = BinaryPrimitives.ReadInt32LittleEndian(data.AsSpan(Request.HeaderLength + 4 * i));
             }
-            string text = methodId == -1 ? m_appName : methodId == -2 ? m_appVersion : string.Empty;
+            string text = methodId == Client.GetAppNameId ? m_appName : methodId == Client.GetAppVersionId ? m_appVersion : string.Empty;
             byte[] payload = Encoding.UTF8.GetBytes(text);
             byte[] reply = new byte[Request.HeaderLength + payload.Length];
             BinaryPrimitives.WriteInt32LittleEndian(reply, methodId);
