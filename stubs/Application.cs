@@ -155,16 +155,23 @@ namespace Agilent.SS.Application
             }
         }
 
+        /// <summary>
+        /// The settings object behind the proxy the host handed out; that is what is saved.
+        /// </summary>
+        private Settings SettingsTarget
+        {
+            get { return (Settings)((IProxyTargetProvider)ApplicationSettings.Items[0]).GetProxyTarget(); }
+        }
+
         public void Save(Stream stream)
         {
-            Settings target = (Settings)((IProxyTargetProvider)ApplicationSettings.Items[0]).GetProxyTarget();
-            new XmlSerializer(target.GetType()).Serialize(stream, target);
+            new XmlSerializer(SettingsTarget.GetType()).Serialize(stream, SettingsTarget);
         }
 
         public void Recall(Stream stream)
         {
-            Type type = ((IProxyTargetProvider)ApplicationSettings.Items[0]).GetProxyTarget().GetType();
-            Settings settings = m_interceptor.CreateProxy((Settings)new XmlSerializer(type).Deserialize(stream));
+            XmlSerializer serializer = new XmlSerializer(SettingsTarget.GetType());
+            Settings settings = m_interceptor.CreateProxy((Settings)serializer.Deserialize(stream));
             ApplicationSettings.Items[0] = settings;
             Devices[0].WaveformSettings = (WaveformSettings)settings;
             RecallCompleted();
