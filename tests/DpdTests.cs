@@ -42,6 +42,10 @@ namespace PATest.Tests
                 float atPeak = 0.22f + (Peak - 0.2f) * 0.8f;
                 Assert.Equal(new[] { 0, 0, 0.1f / Peak, 0.12f / atPeak, 0.2f / Peak, 0.22f / atPeak, 1, 1 }, absolute.Item1, new FloatComparer());
                 Assert.Equal(atPeak, absolute.Item3, 5);
+
+                // Phases that never rise above 0 still get x scaled to the peak.
+                dpd.DpdLutAmPm = "0,-18;1,-36";
+                Assert.Equal(new[] { 0, -0.1f, 1, -0.15f }, dpd.GetLutTableAmPm(0.5f), new FloatComparer());
             }
         }
 

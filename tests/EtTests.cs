@@ -22,6 +22,8 @@ namespace PATest.Tests
                 Assert.Equal(new[] { 0, 0, 1, 1f }, et.GetShapingTable2(1), new FloatComparer());
                 Assert.Equal(0.4f / 2, et.GetEtGain(), 5);
                 Assert.Equal(0.25f, et.GetEtCm(), 5);
+                // The 1 V offset over the linear gain 10, at full scale maxVcc 2.
+                Assert.Equal(0.05, et.GetEtOffset(), 5);
 
                 et.ConversionInputType = ConversionInputType.AbsoluteRFOutputVoltage;
                 // Clipped at peak 0.5: output 0.2 there, which becomes the new full scale.

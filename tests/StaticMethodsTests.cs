@@ -9,7 +9,7 @@ namespace PATest.Tests
         [Theory]
         [InlineData("|-1.5e2", -150f)]
         [InlineData("2.5e-1", 0.25f)]
-        [InlineData("1e+2", 1f)]
+        [InlineData("1e+2", 100f)]
         public void J16_ParseFloatSkipsLeadingTextAndReadsSignFractionExponent(string text, float expected)
         {
             Assert.Equal(expected, PATestStaticMethods.ParseFloat(text), 5);
@@ -28,6 +28,7 @@ namespace PATest.Tests
             Assert.Equal(new[] { 0f, 0.7f, 1f, 3.8f }, values);
             Assert.Equal("0,0.7;1,3.8", PATestStaticMethods.FloatsToString(values, 2));
             Assert.Empty(PATestStaticMethods.StringToFloats(""));
+            Assert.Empty(PATestStaticMethods.StringToFloats(",;"));
             Assert.Throws<ArgumentOutOfRangeException>(() => PATestStaticMethods.StringToFloats("1", -1));
         }
 
@@ -37,6 +38,7 @@ namespace PATest.Tests
             Assert.Equal("1,2;3,4", PATestStaticMethods.FloatsToString(new float[] { 1, 2, 3, 4, 5 }, 2));
             Assert.Equal("1;2", PATestStaticMethods.FloatsToString(new float[] { 1, 2 }, 0));
             Assert.Equal(string.Empty, PATestStaticMethods.FloatsToString(null, 2));
+            Assert.Equal(string.Empty, PATestStaticMethods.FloatsToString(new float[] { 5 }, 2));
         }
 
         [Fact]

@@ -59,7 +59,7 @@ namespace Agilent.SS.Application.PATest
                 {
                     lutDataAmAm = new float[byteBuffer.Length >> 2];
                 }
-                Buffer.BlockCopy(byteBuffer, 0, lutDataAmAm, 0, byteBuffer.Length);
+                Buffer.BlockCopy(byteBuffer, 0, lutDataAmAm, 0, lutDataAmAm.Length << 2);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Agilent.SS.Application.PATest
                 {
                     lutDataAmPm = new float[byteBuffer.Length >> 2];
                 }
-                Buffer.BlockCopy(byteBuffer, 0, lutDataAmPm, 0, byteBuffer.Length);
+                Buffer.BlockCopy(byteBuffer, 0, lutDataAmPm, 0, lutDataAmPm.Length << 2);
             }
         }
 
@@ -173,11 +173,11 @@ namespace Agilent.SS.Application.PATest
         /// <summary>
         /// Keeps the points up to the peak voltage plus one point beyond it, then moves that last
         /// point's x to the peak and sets its y by linear extrapolation from the neighbouring
-        /// segment. Tables under two pairs are returned as copies.
+        /// segment. Tables under two pairs, or with an unpaired value, are returned as copies.
         /// </summary>
         public static float[] ConvertFromAbsoluteTable(float[] t, float absolutePeakVoltage)
         {
-            if (t.Length < 4)
+            if (t.Length < 4 || t.Length % 2 != 0)
             {
                 return Duplicate(t);
             }
@@ -282,9 +282,10 @@ namespace Agilent.SS.Application.PATest
                     maxY = t[i * 2 + 1];
                 }
             }
-            // Scaling is skipped when every x or every y is at most 0, which leaves the last x
-            // below 1 and so falls through to the default table.
-            if (maxX > 0 && maxY > 0)
+            // Scaling is skipped when every x, or every AM/AM y, is at most 0, which leaves the
+            // last x below 1 and so falls through to the default table. AM/PM y is never rescaled,
+            // so its x is scaled whatever the phases are.
+            if (maxX > 0 && (maxY > 0 || !isAmAm))
             {
                 for (int i = 0; i < t.Length / 2; i++)
                 {

@@ -67,7 +67,7 @@ namespace Agilent.SS.Application.PATest
                 {
                     etShapingTableData = new float[byteBuffer.Length >> 2];
                 }
-                Buffer.BlockCopy(byteBuffer, 0, etShapingTableData, 0, byteBuffer.Length);
+                Buffer.BlockCopy(byteBuffer, 0, etShapingTableData, 0, etShapingTableData.Length << 2);
             }
         }
 
@@ -350,7 +350,7 @@ namespace Agilent.SS.Application.PATest
         {
             double et = 0 ;
             double gain = Math.Pow(10, this.etpsGain / 20.0);
-            et = this.vccOffset / this.etpsGain / this.maxVcc;
+            et = this.vccOffset / gain / this.maxVcc;
             return et;
         }
     }

@@ -100,10 +100,13 @@ namespace Agilent.SS.Application.PATest
                     top++;
 
                     bool negativeExponent = false;
-                    // Only '-' is recognised as an exponent sign; a '+' stops the exponent digits.
                     if (pstrSource[top] == '-')
                     {
                         negativeExponent = true;
+                        top++;
+                    }
+                    else if (pstrSource[top] == '+')
+                    {
                         top++;
                     }
 
@@ -196,7 +199,7 @@ namespace Agilent.SS.Application.PATest
                         tempBool = true;
                     }
                 }
-                if ( tempBool ) length++; // Adding one back in in case string isn't empty.
+                length = tempBool ? length + 1 : 0; // Adding one back in in case string isn't empty.
             }
 
             return StringToFloats( s, length );
@@ -205,7 +208,8 @@ namespace Agilent.SS.Application.PATest
         /// <summary>
         /// Joins the values with ',' and puts ';' after every step-th value. For 5 values with step
         /// 2 the result is "a,b;c,d", because the loop only reaches length = 5 - 1 - 1 = 3 and then
-        /// appends data[3]; trailing values past whole steps are dropped.
+        /// appends data[3]; trailing values past whole steps are dropped, so fewer values than step
+        /// give an empty string.
         /// </summary>
         public static string FloatsToString(float[] data, int step)
         {
@@ -225,6 +229,10 @@ namespace Agilent.SS.Application.PATest
             // If a bin is completed (all of the steps for that bin have been executed - the step mod step == step-1) then
             // it will use a ';' delimiter to split them, otherwise they'll use a ','.
             int length = (data.Length - (data.Length % step) - 1); // Doing it this way will give you a remainder for the end.
+            if (length < 0)
+            {
+                return string.Empty;
+            }
             for (int i = 0; i < length; i++)
             {
                 wrapper.Append( data[i] );
