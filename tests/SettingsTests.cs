@@ -1,5 +1,6 @@
 using System.IO;
 using Agilent.SS.Application.PATest;
+using PATestRTApplication.Generated;
 using Xunit;
 
 namespace PATest.Tests
@@ -27,6 +28,20 @@ namespace PATest.Tests
                 settings.SampleRate = 10e6;
                 Assert.Equal(10e6, settings.Baseband.SampleRate);
             }
+        }
+
+        [Fact]
+        public void J4_ProxyWithoutInterceptorWritesTheTargetItReads()
+        {
+            var settings = new ProxyPATestAppSettings0(new PATestAppSettings(), null);
+            var dpd = new ProxyDpdSettings1(new DpdSettings(), null);
+            var et = new ProxyETSettings2(new ETSettings(), null);
+            settings.Papr = 9;
+            dpd.DpdEnabled = true;
+            et.EtpsGain = 6;
+            Assert.Equal(9, settings.Papr);
+            Assert.True(dpd.DpdEnabled);
+            Assert.Equal(6, et.EtpsGain);
         }
 
         [Fact]

@@ -111,10 +111,13 @@ namespace PATestRTApplication.Generated
             // here.
             m_interceptor.ReplaceSet(m_context1_set_DpdEnabled);
             }
+            else if (m_target != null)
+            {
+            m_target.DpdEnabled = value;
+            }
             else
             {
-            // With no interceptor, the value goes to this proxy's own base storage even when a
-            // target exists, while the getter reads the target.
+            // With no interceptor and no target, the value goes to this proxy's own base storage.
             base.DpdEnabled = value;
             }
             }
@@ -159,6 +162,10 @@ namespace PATestRTApplication.Generated
             if (m_interceptor != null)
             {
             m_interceptor.ReplaceSet(m_context3_set_ConversionInputType);
+            }
+            else if (m_target != null)
+            {
+            m_target.ConversionInputType = value;
             }
             else
             {
@@ -207,6 +214,10 @@ namespace PATestRTApplication.Generated
             {
             m_interceptor.ReplaceSet(m_context5_set_ByteOrder);
             }
+            else if (m_target != null)
+            {
+            m_target.ByteOrder = value;
+            }
             else
             {
             base.ByteOrder = value;
@@ -253,6 +264,10 @@ namespace PATestRTApplication.Generated
             if (m_interceptor != null)
             {
             m_interceptor.ReplaceSet(m_context7_set_DpdLutAmAm);
+            }
+            else if (m_target != null)
+            {
+            m_target.DpdLutAmAm = value;
             }
             else
             {
@@ -301,6 +316,10 @@ namespace PATestRTApplication.Generated
             {
             m_interceptor.ReplaceSet(m_context10_set_DpdLutAmPm);
             }
+            else if (m_target != null)
+            {
+            m_target.DpdLutAmPm = value;
+            }
             else
             {
             base.DpdLutAmPm = value;
@@ -347,6 +366,10 @@ namespace PATestRTApplication.Generated
             if (m_interceptor != null)
             {
             m_interceptor.ReplaceSet(m_context13_set_LutApplyMode);
+            }
+            else if (m_target != null)
+            {
+            m_target.LutApplyMode = value;
             }
             else
             {

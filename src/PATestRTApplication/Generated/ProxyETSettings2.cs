@@ -156,10 +156,13 @@ namespace PATestRTApplication.Generated
 					// new value in Parameter and the previous one in OldValue.
 					m_interceptor.ReplaceSet(m_context1_set_ETEnabled);						
 				}
+				else if (m_target != null) 
+				{
+					m_target.ETEnabled = value;
+				}
 				else 
 				{
-					// Without an interceptor the value goes to the base class, not to m_target,
-					// even when a target exists.
+					// Without an interceptor or a target the value goes to the base class.
 					base.ETEnabled = value;
 				}
 	            
@@ -221,6 +224,10 @@ namespace PATestRTApplication.Generated
 				if ( m_interceptor != null) 
 				{
 					m_interceptor.ReplaceSet(m_context3_set_EtShapingTable);						
+				}
+				else if (m_target != null) 
+				{
+					m_target.EtShapingTable = value;
 				}
 				else 
 				{
@@ -285,6 +292,10 @@ namespace PATestRTApplication.Generated
 				{
 					m_interceptor.ReplaceSet(m_context5_set_ConversionInputType);						
 				}
+				else if (m_target != null) 
+				{
+					m_target.ConversionInputType = value;
+				}
 				else 
 				{
 					base.ConversionInputType = value;
@@ -348,6 +359,10 @@ namespace PATestRTApplication.Generated
 				if ( m_interceptor != null) 
 				{
 					m_interceptor.ReplaceSet(m_context7_set_ByteOrder);						
+				}
+				else if (m_target != null) 
+				{
+					m_target.ByteOrder = value;
 				}
 				else 
 				{
@@ -461,6 +476,10 @@ namespace PATestRTApplication.Generated
 				{
 					m_interceptor.ReplaceSet(m_context10_set_EtpsGain);						
 				}
+				else if (m_target != null) 
+				{
+					m_target.EtpsGain = value;
+				}
 				else 
 				{
 					base.EtpsGain = value;
@@ -523,6 +542,10 @@ namespace PATestRTApplication.Generated
 				if ( m_interceptor != null) 
 				{
 					m_interceptor.ReplaceSet(m_context12_set_VccOffset);						
+				}
+				else if (m_target != null) 
+				{
+					m_target.VccOffset = value;
 				}
 				else 
 				{
@@ -587,6 +610,10 @@ namespace PATestRTApplication.Generated
 				{
 					m_interceptor.ReplaceSet(m_context14_set_Vcm);						
 				}
+				else if (m_target != null) 
+				{
+					m_target.Vcm = value;
+				}
 				else 
 				{
 					base.Vcm = value;
@@ -649,6 +676,10 @@ namespace PATestRTApplication.Generated
 				if ( m_interceptor != null) 
 				{
 					m_interceptor.ReplaceSet(m_context16_set_OutputScaling);						
+				}
+				else if (m_target != null) 
+				{
+					m_target.OutputScaling = value;
 				}
 				else 
 				{

@@ -346,10 +346,12 @@ namespace PATestRTApplication.Generated {
                         m_context1_set_WaveformType.OldValue = m_target.WaveformType;
                     }
                     // With an interceptor, the write and any coupled changes are left entirely to
-                    // ReplaceSet. The value is written only to the proxy's own base storage when
-                    // no interceptor is present.
+                    // ReplaceSet. With no interceptor the value is written to the target, or to the
+                    // proxy's own base storage when there is no target either.
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context1_set_WaveformType);
+                    } else if ((m_target != null)) {
+                        m_target.WaveformType = value;
                     } else {
                         base.WaveformType = value;
                     }
@@ -391,6 +393,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context3_set_WaveformFileName);
+                    } else if ((m_target != null)) {
+                        m_target.WaveformFileName = value;
                     } else {
                         base.WaveformFileName = value;
                     }
@@ -432,6 +436,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context5_set_SampleRate);
+                    } else if ((m_target != null)) {
+                        m_target.SampleRate = value;
                     } else {
                         base.SampleRate = value;
                     }
@@ -473,6 +479,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context7_set_PAInputAmplitude);
+                    } else if ((m_target != null)) {
+                        m_target.PAInputAmplitude = value;
                     } else {
                         base.PAInputAmplitude = value;
                     }
@@ -514,6 +522,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context9_set_Papr);
+                    } else if ((m_target != null)) {
+                        m_target.Papr = value;
                     } else {
                         base.Papr = value;
                     }
@@ -555,6 +565,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context11_set_IQGain);
+                    } else if ((m_target != null)) {
+                        m_target.IQGain = value;
                     } else {
                         base.IQGain = value;
                     }
@@ -596,6 +608,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context13_set_PreCalculatedPeak);
+                    } else if ((m_target != null)) {
+                        m_target.PreCalculatedPeak = value;
                     } else {
                         base.PreCalculatedPeak = value;
                     }
@@ -637,6 +651,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context15_set_Peak);
+                    } else if ((m_target != null)) {
+                        m_target.Peak = value;
                     } else {
                         base.Peak = value;
                     }
@@ -678,6 +694,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context17_set_WaveformLength);
+                    } else if ((m_target != null)) {
+                        m_target.WaveformLength = value;
                     } else {
                         base.WaveformLength = value;
                     }
@@ -719,6 +737,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context19_set_StartMarker);
+                    } else if ((m_target != null)) {
+                        m_target.StartMarker = value;
                     } else {
                         base.StartMarker = value;
                     }
@@ -760,6 +780,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context21_set_MarkerOffset);
+                    } else if ((m_target != null)) {
+                        m_target.MarkerOffset = value;
                     } else {
                         base.MarkerOffset = value;
                     }
@@ -801,6 +823,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context23_set_IsPayloadChanged);
+                    } else if ((m_target != null)) {
+                        m_target.IsPayloadChanged = value;
                     } else {
                         base.IsPayloadChanged = value;
                     }
@@ -842,6 +866,8 @@ namespace PATestRTApplication.Generated {
                     }
                     if ((m_interceptor != null)) {
                         m_interceptor.ReplaceSet(m_context25_set_ByteOrder);
+                    } else if ((m_target != null)) {
+                        m_target.ByteOrder = value;
                     } else {
                         base.ByteOrder = value;
                     }
