@@ -162,20 +162,6 @@ namespace Agilent.SS.Framework
         }
     }
 
-    public class MyTuple<T1, T2, T3>
-    {
-        public MyTuple(T1 item1, T2 item2, T3 item3)
-        {
-            Item1 = item1;
-            Item2 = item2;
-            Item3 = item3;
-        }
-
-        public T1 Item1 { get; private set; }
-        public T2 Item2 { get; private set; }
-        public T3 Item3 { get; private set; }
-    }
-
     public static class ServiceProviderExtensions
     {
         public static T GetService<T>(this IServiceProvider provider)

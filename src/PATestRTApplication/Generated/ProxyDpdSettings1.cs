@@ -477,9 +477,9 @@ namespace PATestRTApplication.Generated
             }
             return t;
         }
-        public override MyTuple<System.Single[], System.Single[], System.Single> GetLutTable(float absolutePeakVoltage)
+        public override Tuple<System.Single[], System.Single[], System.Single> GetLutTable(float absolutePeakVoltage)
         {
-            MyTuple<System.Single[], System.Single[], System.Single> t = null;
+            Tuple<System.Single[], System.Single[], System.Single> t = null;
             if (m_target != null)
             {
             t = (m_target.GetLutTable(absolutePeakVoltage));

@@ -125,7 +125,7 @@ namespace Agilent.SS.Application.PATest
             }
         }
 
-        public virtual MyTuple<float[], float[], float> GetLutTable(float absolutePeakVoltage)
+        public virtual Tuple<float[], float[], float> GetLutTable(float absolutePeakVoltage)
         {
             float[] t1, t2;
             float t3;
@@ -138,7 +138,7 @@ namespace Agilent.SS.Application.PATest
                     t2 = Duplicate(lutDataAmPm);
                     // In normalized mode the third item is the last stored value, read before any
                     // clipping or scaling.
-                    return new MyTuple<float[], float[], float>(NormalizeDpdLut(t1, true), NormalizeDpdLut(t2, false), lutDataAmAm[lutDataAmAm.Length - 1]);
+                    return new Tuple<float[], float[], float>(NormalizeDpdLut(t1, true), NormalizeDpdLut(t2, false), lutDataAmAm[lutDataAmAm.Length - 1]);
                 default:
                     if (mode == LutApplyMode.AmPmFirst || mode == LutApplyMode.AmAmFirst)
                     {
@@ -151,7 +151,7 @@ namespace Agilent.SS.Application.PATest
                         // AM/AM produces at the peak rather than by the peak itself.
                         var t4 = isAmamFirst ? t3 : absolutePeakVoltage;
                         t2 = ConvertFromAbsoluteTable(lutDataAmPm, t4);
-                        return new MyTuple<float[], float[], float>(NormalizeDpdLut(t1, true), NormalizeDpdLut(t2, false), t3);
+                        return new Tuple<float[], float[], float>(NormalizeDpdLut(t1, true), NormalizeDpdLut(t2, false), t3);
                     }
                     else if (mode == LutApplyMode.AmAmOnly)
                     {
@@ -159,13 +159,13 @@ namespace Agilent.SS.Application.PATest
                         t3 = t1[t1.Length - 1];
                         // AM/PM is replaced by a flat zero-phase table so only the amplitude
                         // correction takes effect.
-                        return new MyTuple<float[], float[], float>(NormalizeDpdLut(t1, true), NormalizeDpdLut(new float[4] { 0, 0, 1.0f, 0 }, false), t3);
+                        return new Tuple<float[], float[], float>(NormalizeDpdLut(t1, true), NormalizeDpdLut(new float[4] { 0, 0, 1.0f, 0 }, false), t3);
                     }
                     else
                     {
                         // The remaining mode applies only AM/PM: AM/AM becomes the identity and
                         // the peak voltage is passed through unchanged.
-                        return new MyTuple<float[], float[], float>(NormalizeDpdLut(new float[4] { 0, 0, 1.0f, 1 }, true), NormalizeDpdLut(ConvertFromAbsoluteTable(lutDataAmPm, absolutePeakVoltage), false), absolutePeakVoltage);
+                        return new Tuple<float[], float[], float>(NormalizeDpdLut(new float[4] { 0, 0, 1.0f, 1 }, true), NormalizeDpdLut(ConvertFromAbsoluteTable(lutDataAmPm, absolutePeakVoltage), false), absolutePeakVoltage);
                     }
             }
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Agilent.SS.Api;
 using Agilent.SS.Application;
@@ -85,7 +86,7 @@ namespace Agilent.SS.Application.PATest
                 }
                 else
                 {
-                    MyTuple<float[], float[], float> LutTable = etdpdSetting.DpdSettings.GetLutTable(etdpdSetting.GetAbsolutePeakVoltage());
+                    Tuple<float[], float[], float> LutTable = etdpdSetting.DpdSettings.GetLutTable(etdpdSetting.GetAbsolutePeakVoltage());
                     SendLutTable(isAmam: true, isShapingTable: false, Table: LutTable.Item1);
                     m_predistortedPeak = LutTable.Item3;
                     SendLutTable(isAmam: false, isShapingTable: true, Table: etdpdSetting.ETSettings.GetShapingTable2(m_predistortedPeak));
@@ -104,7 +105,7 @@ namespace Agilent.SS.Application.PATest
                 }
                 else
                 {
-                    MyTuple<float[], float[], float> LutTable = etdpdSetting.DpdSettings.GetLutTable(etdpdSetting.GetAbsolutePeakVoltage());
+                    Tuple<float[], float[], float> LutTable = etdpdSetting.DpdSettings.GetLutTable(etdpdSetting.GetAbsolutePeakVoltage());
                     SendLutTable(isAmam: false, isShapingTable: false, Table: LutTable.Item2);
                     m_predistortedPeak = LutTable.Item3;
                 }
@@ -117,7 +118,7 @@ namespace Agilent.SS.Application.PATest
             {
                 if (etdpdSetting.DpdSettings.DpdEnabled)
                 {
-                    MyTuple<float[], float[], float> LutTable = etdpdSetting.DpdSettings.GetLutTable(etdpdSetting.GetAbsolutePeakVoltage());
+                    Tuple<float[], float[], float> LutTable = etdpdSetting.DpdSettings.GetLutTable(etdpdSetting.GetAbsolutePeakVoltage());
                     // Uses the predistorted peak when DPD is on and the plain absolute peak
                     // otherwise; shaping must match whatever peak the DSP sees.
                     float PredistortedPeak = etdpdSetting.DpdSettings.DpdEnabled ?LutTable.Item3 :etdpdSetting.GetAbsolutePeakVoltage();
@@ -266,7 +267,7 @@ namespace Agilent.SS.Application.PATest
                 m_rtClient.UsingDpdData(etdpdSetting.DpdSettings.DpdEnabled);
                 m_rtClient.SetDdpApplyMode(etdpdSetting.DpdSettings.LutApplyMode == LutApplyMode.AmAmFirst || etdpdSetting.DpdSettings.LutApplyMode == LutApplyMode.AmAmOnly);
 
-                MyTuple<float[], float[], float> LutTable = etdpdSetting.DpdSettings.GetLutTable(etdpdSetting.GetAbsolutePeakVoltage());
+                Tuple<float[], float[], float> LutTable = etdpdSetting.DpdSettings.GetLutTable(etdpdSetting.GetAbsolutePeakVoltage());
 
                 SendLutTable(isAmam: true, isShapingTable: false, Table: LutTable.Item1);
                 SendLutTable(isAmam: false, isShapingTable: false, Table: LutTable.Item2);
