@@ -127,39 +127,39 @@ namespace Agilent.SS.Application.PATest
 
         public virtual Tuple<float[], float[], float> GetLutTable(float absolutePeakVoltage)
         {
-            float[] t1, t2;
-            float t3;
+            float[] amAm, amPm;
+            float predistortedPeak;
 
             var mode = this.LutApplyMode;
             switch (this.ConversionInputType)
             {
                 case ConversionInputType.NormalizedIQAmplitude:
-                    t1 = Duplicate(lutDataAmAm);
-                    t2 = Duplicate(lutDataAmPm);
+                    amAm = Duplicate(lutDataAmAm);
+                    amPm = Duplicate(lutDataAmPm);
                     // In normalized mode the third item is the last stored value, read before any
                     // clipping or scaling.
-                    return new Tuple<float[], float[], float>(NormalizeDpdLut(t1, true), NormalizeDpdLut(t2, false), lutDataAmAm[lutDataAmAm.Length - 1]);
+                    return new Tuple<float[], float[], float>(NormalizeDpdLut(amAm, true), NormalizeDpdLut(amPm, false), lutDataAmAm[lutDataAmAm.Length - 1]);
                 default:
                     if (mode == LutApplyMode.AmPmFirst || mode == LutApplyMode.AmAmFirst)
                     {
                         bool isAmamFirst = mode == LutApplyMode.AmAmFirst;
-                        t1 = ConvertFromAbsoluteTable(lutDataAmAm, absolutePeakVoltage);
-                        // t3 is the AM/AM output at the peak voltage, after interpolation if the
-                        // peak fell between points.
-                        t3 = t1[t1.Length - 1];
+                        amAm = ConvertFromAbsoluteTable(lutDataAmAm, absolutePeakVoltage);
+                        // predistortedPeak is the AM/AM output at the peak voltage, after interpolation if
+                        // the peak fell between points.
+                        predistortedPeak = amAm[amAm.Length - 1];
                         // When AM/AM is applied first, the AM/PM table is indexed by the amplitude
                         // AM/AM produces at the peak rather than by the peak itself.
-                        var t4 = isAmamFirst ? t3 : absolutePeakVoltage;
-                        t2 = ConvertFromAbsoluteTable(lutDataAmPm, t4);
-                        return new Tuple<float[], float[], float>(NormalizeDpdLut(t1, true), NormalizeDpdLut(t2, false), t3);
+                        var amPmPeak = isAmamFirst ? predistortedPeak : absolutePeakVoltage;
+                        amPm = ConvertFromAbsoluteTable(lutDataAmPm, amPmPeak);
+                        return new Tuple<float[], float[], float>(NormalizeDpdLut(amAm, true), NormalizeDpdLut(amPm, false), predistortedPeak);
                     }
                     else if (mode == LutApplyMode.AmAmOnly)
                     {
-                        t1 = ConvertFromAbsoluteTable(lutDataAmAm, absolutePeakVoltage);
-                        t3 = t1[t1.Length - 1];
+                        amAm = ConvertFromAbsoluteTable(lutDataAmAm, absolutePeakVoltage);
+                        predistortedPeak = amAm[amAm.Length - 1];
                         // AM/PM is replaced by a flat zero-phase table so only the amplitude
                         // correction takes effect.
-                        return new Tuple<float[], float[], float>(NormalizeDpdLut(t1, true), NormalizeDpdLut(new float[4] { 0, 0, 1.0f, 0 }, false), t3);
+                        return new Tuple<float[], float[], float>(NormalizeDpdLut(amAm, true), NormalizeDpdLut(new float[4] { 0, 0, 1.0f, 0 }, false), predistortedPeak);
                     }
                     else
                     {
@@ -193,11 +193,11 @@ namespace Agilent.SS.Application.PATest
                 lastIndex = i;
             }
             //lastIndex is the last point that is not greater than the peak voltage
-            float[] t3 = new float[Math.Min(t.Length, lastIndex + 4)];
-            for (int k = 0; k < t3.Length; k += 2)
+            float[] clipped = new float[Math.Min(t.Length, lastIndex + 4)];
+            for (int k = 0; k < clipped.Length; k += 2)
             {
-                t3[k] = t[k];
-                t3[k + 1] = t[k + 1];
+                clipped[k] = t[k];
+                clipped[k + 1] = t[k + 1];
             }
 
             //calculate the gain
@@ -212,28 +212,28 @@ namespace Agilent.SS.Application.PATest
                 // from the two pairs before it.
                 index = lastIndex - 2;
             }
-            if (Math.Abs(t3[t3.Length - 2] - absolutePeakVoltage) > 1e-9)
+            if (Math.Abs(clipped[clipped.Length - 2] - absolutePeakVoltage) > 1e-9)
             {
-                t3[t3.Length - 2] = absolutePeakVoltage;
+                clipped[clipped.Length - 2] = absolutePeakVoltage;
                 // Equal x values would divide by zero, so the y of the final pair is left as
                 // copied.
                 if (t[index + 2] - t[index] != 0)
                 {
-                    t3[t3.Length - 1] = (absolutePeakVoltage - t[index + 2]) * (t[index + 3] - t[index + 1]) / (t[index + 2] - t[index]) + t[index + 3];
+                    clipped[clipped.Length - 1] = (absolutePeakVoltage - t[index + 2]) * (t[index + 3] - t[index + 1]) / (t[index + 2] - t[index]) + t[index + 3];
                 }
             }
 
-            return t3;
+            return clipped;
         }
 
         public static float[] Duplicate(float[] array)
         {
-            float[] array2 = new float[array.Length];
+            float[] copy = new float[array.Length];
             for (int k = 0; k < array.Length; k++)
             {
-                array2[k] = array[k];
+                copy[k] = array[k];
             }
-            return array2;
+            return copy;
         }
 
 
@@ -244,12 +244,12 @@ namespace Agilent.SS.Application.PATest
         /// </summary>
         public static float[] NormalizeDpdLut(float[] t, bool isAmAm)
         {
-            float[] t3 = (isAmAm ? new float[] { 0.0f, 0.0f, 1.0f, 1.0f } : new float[] { 0.0f, 0.0f, 1.0f, 0 });
+            float[] failSafe = (isAmAm ? new float[] { 0.0f, 0.0f, 1.0f, 1.0f } : new float[] { 0.0f, 0.0f, 1.0f, 0 });
 
             // Null, empty or odd-length input returns the identity table for the given kind.
             if (t == null || t.Length == 0 || t.Length % 2 != 0)
             {
-                return t3;
+                return failSafe;
             }
             float maxX = 0;
             float maxY = 0;
@@ -300,7 +300,7 @@ namespace Agilent.SS.Application.PATest
             {
                 return t;
             }
-            return t3;
+            return failSafe;
         }
     }
 

@@ -267,16 +267,16 @@ namespace Agilent.SS.Application.PATest
             index = lastIndex;
             //index is the last point below the peak voltage,
             //the final pair is the peak voltage and its interpolated gain
-            float[] t3 = new float[2 * (index + 1 + 1)];
+            float[] clipped = new float[2 * (index + 1 + 1)];
             for (int i = 0; i <= index; i++)
             {
-                t3[2 * i] = peakVoltages[i];
-                t3[2 * i + 1] = gains[i];
+                clipped[2 * i] = peakVoltages[i];
+                clipped[2 * i + 1] = gains[i];
             }
-            t3[2 * index + 2] = absolutePeakVoltage;
-            t3[2 * index + 3] = LinearInterpolate(peakVoltages, gains, absolutePeakVoltage);
+            clipped[2 * index + 2] = absolutePeakVoltage;
+            clipped[2 * index + 3] = LinearInterpolate(peakVoltages, gains, absolutePeakVoltage);
 
-            return t3;
+            return clipped;
         }
 
         /// <summary>

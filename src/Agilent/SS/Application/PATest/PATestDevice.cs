@@ -173,22 +173,22 @@ namespace Agilent.SS.Application.PATest
 
                 for (int iIndex = 0; iIndex < pieces; iIndex++)
                 {
-                    int xxx = 1000;
+                    int chunkLength = 1000;
 
                     if (iIndex == pieces - 1)
                     {
                         // Last piece takes the remainder; when the length is an exact multiple the
                         // remainder is 0 and is reset to a full 1000 below.
-                        xxx = Table.Length % 1000;
+                        chunkLength = Table.Length % 1000;
                     }
 
-                    if (xxx == 0)
+                    if (chunkLength == 0)
                     {
-                        xxx = 1000;
+                        chunkLength = 1000;
                     }
 
-                    float[] TableValue = new float[xxx];
-                    for (int jIndex = 0; jIndex < xxx; jIndex++)
+                    float[] TableValue = new float[chunkLength];
+                    for (int jIndex = 0; jIndex < chunkLength; jIndex++)
                     {
                         TableValue[jIndex] = Table[jIndex + iIndex * 1000];
                     }

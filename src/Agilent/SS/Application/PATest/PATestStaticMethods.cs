@@ -42,8 +42,8 @@ namespace Agilent.SS.Application.PATest
             float result = 0.0F;
 
             int top = 0;
-            int num2 = 0;
-            bool flag = false;
+            int digits = 0;
+            bool negative = false;
 
             // Skip forward in the string until we find a number, minus or decimal
             for (; top < len && ((pstrSource[top] < '0' || pstrSource[top] > '9') && (pstrSource[top] != '-' && pstrSource[top] != '.'));top++) { }
@@ -51,28 +51,28 @@ namespace Agilent.SS.Application.PATest
             // Check to see if the number is negative
             if (pstrSource[top] == '-')
             {
-                flag = true;
+                negative = true;
                 top++;
             }
 
-            // Continuously multiply num2 by 10 until you hit a non-numeric character.
+            // Continuously multiply digits by 10 until you hit a non-numeric character.
             while (top < len && pstrSource[top] >= '0' && pstrSource[top] <= '9')
             {
-                num2 = num2 * 10 + pstrSource[top++] - '0';
+                digits = digits * 10 + pstrSource[top++] - '0';
             }
 
             // Applying the sign here lets a fraction be subtracted for negative numbers, so
             // "-1.25" gives -1 - 0.25.
-            result = flag ? (float)-num2 : (float)num2;
+            result = negative ? (float)-digits : (float)digits;
 
             // If you encounter another decimal, do a double parse
             if (top < len && pstrSource[top] == '.')
             {
                 top++;
-                int num3 = 1;
-                num2 = 0;
+                int divisor = 1;
+                digits = 0;
 
-                // Handle strings with more than 7 characters by continuing to increment num2 and
+                // Handle strings with more than 7 characters by continuing to increment digits and
                 // break out of the loop once you hit something non-numeric
                 while (top < len && pstrSource[top] >= '0' && pstrSource[top] <= '9')
                 {
@@ -80,16 +80,16 @@ namespace Agilent.SS.Application.PATest
                     // gobbling up memory and slowing the parse to get 
                     // more accuracy than the computer can hardly ever
                     // need. --MOD
-                    if (num3 < 214748364)
+                    if (divisor < 214748364)
                     {
-                        num2 = num2 * 10 + (pstrSource[top] - '0');
-                        num3 *= 10;
+                        digits = digits * 10 + (pstrSource[top] - '0');
+                        divisor *= 10;
                     }
                     top++;
                 }
 
                 // Combine the double parse with the single parse strings
-                result = flag ? result - ((float)num2 / (float)num3) : result + ((float)num2 / (float)num3);
+                result = negative ? result - ((float)digits / (float)divisor) : result + ((float)digits / (float)divisor);
             }
 
             // Add in exponent using the power of 10 lut
@@ -110,16 +110,16 @@ namespace Agilent.SS.Application.PATest
                         top++;
                     }
 
-                    num2 = 0;
+                    digits = 0;
                     while (top < len && pstrSource[top] >= '0' && pstrSource[top] <= '9')
                     {
-                        num2 = num2 * 10 + pstrSource[top++] - '0';
+                        digits = digits * 10 + pstrSource[top++] - '0';
                     }
 
                     if (negativeExponent)
-                        result /= GetPowerOfTen(num2);
+                        result /= GetPowerOfTen(digits);
                     else
-                        result *= GetPowerOfTen(num2);
+                        result *= GetPowerOfTen(digits);
                 }
             }
             return result;
@@ -149,9 +149,9 @@ namespace Agilent.SS.Application.PATest
                 return retval;
             }
 
-            int index1 = 0;
-            int index2 = 0;
-            int index3 = 0;
+            int valueIndex = 0;
+            int fieldStart = 0;
+            int fieldEnd = 0;
             fixed ( char* pstrSource = s )
             {
                 // Continue until we reach the end of the string
@@ -159,17 +159,17 @@ namespace Agilent.SS.Application.PATest
                 {
                     // Check for ',' or ';' (bin delimiter)
                     if (pstrSource[numPos] != ',' && pstrSource[numPos] != ';') continue;
-                    index3 = numPos;
+                    fieldEnd = numPos;
 
                     // Convert the character in the string up until
                     // the first comma then place it into the float
                     // array before moving on to the next character
                     // --MOD
-                    retval[index1++] = UnsafeParseFloat(pstrSource + index2, index3 - index2);
-                    index2 = index3 + 1;
+                    retval[valueIndex++] = UnsafeParseFloat(pstrSource + fieldStart, fieldEnd - fieldStart);
+                    fieldStart = fieldEnd + 1;
                 }
                 // The final field after the last delimiter is parsed here.
-                retval[index1++] = UnsafeParseFloat(pstrSource + index2, s.Length - index2);
+                retval[valueIndex++] = UnsafeParseFloat(pstrSource + fieldStart, s.Length - fieldStart);
             }
 
             return retval;
@@ -183,7 +183,7 @@ namespace Agilent.SS.Application.PATest
             int length = 0;
 
             // Parses the whole string one character at a time looking for characters
-            bool tempBool = false; // Removes the length of the string if string holds only
+            bool hasDigit = false; // Removes the length of the string if string holds only
             // commas or semi-colons
 
             fixed ( char* pstrSource = s )
@@ -196,10 +196,10 @@ namespace Agilent.SS.Application.PATest
                     }
                     if ( pstrSource[i] >= '0' && pstrSource[i] <= '9' )
                     {
-                        tempBool = true;
+                        hasDigit = true;
                     }
                 }
-                length = tempBool ? length + 1 : 0; // Adding one back in in case string isn't empty.
+                length = hasDigit ? length + 1 : 0; // Adding one back in in case string isn't empty.
             }
 
             return StringToFloats( s, length );
