@@ -107,8 +107,7 @@ namespace Agilent.SS.Application.PATest
                 case ConversionInputType.NormalizedIQAmplitude:
                     return NormalizeDpdLut(Duplicate(lutDataAmAm), true);
                 default:
-                    float[] t = ConvertFromAbsoluteTable(lutDataAmAm, absolutePeakVoltage);
-                    return NormalizeDpdLut(t, true);
+                    return NormalizeDpdLut(ConvertFromAbsoluteTable(lutDataAmAm, absolutePeakVoltage), true);
             }
         }
 
@@ -120,8 +119,7 @@ namespace Agilent.SS.Application.PATest
                 case ConversionInputType.NormalizedIQAmplitude:
                     return NormalizeDpdLut(Duplicate(lutDataAmPm), false);
                 default:
-                    float[] t = ConvertFromAbsoluteTable(lutDataAmPm, absolutePeakVoltage);
-                    return NormalizeDpdLut(t, false);
+                    return NormalizeDpdLut(ConvertFromAbsoluteTable(lutDataAmPm, absolutePeakVoltage), false);
             }
         }
 

@@ -122,8 +122,6 @@ namespace Agilent.SS.Application.PATest
 
         public virtual float GetEtCm()
         {
-            // The etpsGain field is in dB; 7 dB gives a linear factor of about 2.24.
-            double gain = Math.Pow(10, this.etpsGain / 20.0);
             float cm = (float)Vcm / maxVcc;
             return cm;
         }
@@ -191,8 +189,7 @@ namespace Agilent.SS.Application.PATest
                 case ConversionInputType.NormalizedIQAmplitude:
                     return NormalizeShapingTable(t);
                 default:
-                    float[] t3 = ConvertFromAbsoluteTable(t, absolutePeakVoltage);
-                    return NormalizeShapingTable(t3);
+                    return NormalizeShapingTable(ConvertFromAbsoluteTable(t, absolutePeakVoltage));
             }
         }
 
@@ -348,10 +345,8 @@ namespace Agilent.SS.Application.PATest
 
         public virtual double GetEtOffset()
         {
-            double et = 0 ;
             double gain = Math.Pow(10, this.etpsGain / 20.0);
-            et = this.vccOffset / gain / this.maxVcc;
-            return et;
+            return this.vccOffset / gain / this.maxVcc;
         }
     }
 }

@@ -238,9 +238,8 @@ namespace Agilent.SS.Application.PATest
                 }
             }
             // Doubling undoes the >>1 scaling applied before squaring.
-            double squarerooted = Math.Sqrt((double)value) * 2;
-            int iiipeak = Convert.ToInt32(squarerooted + 0.5);
-            return iiipeak;
+            double squarerooted = Math.Sqrt(value) * 2;
+            return Convert.ToInt32(squarerooted + 0.5);
         }
 
 
@@ -253,9 +252,7 @@ namespace Agilent.SS.Application.PATest
         {
             DataSource dataSource = null;
 
-            string fileName = string.Empty;
-            
-            fileName = setting.WaveformFileName;
+            string fileName = setting.WaveformFileName;
 
             // Check if Playback from Instrument:\User Files.
             if (FileSystemHelper != null)
@@ -267,28 +264,22 @@ namespace Agilent.SS.Application.PATest
             if (dataSource == null)
             {
                 // Use an embedded demo data file if datasource provided do not exist
-                DataSourceDescription sourceDesc = null;
-                Stream stream = null;
-
                 // provide demo data "demo.wfm" this is the file extrated from NVWFM:Demo.wfm
 
                 fileName = @"Agilent.SS.Application.PATest.Demo.wfm";
 
                 // In this instance, we create the stream that points to the demo data
-                Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
+                Assembly assembly = Assembly.GetExecutingAssembly();
 
                 // The embedded demo resource is read instead, capped at maxMemSize bytes and
                 // counted as 4 bytes per point.
-                stream = assembly.GetManifestResourceStream(fileName);
+                Stream stream = assembly.GetManifestResourceStream(fileName);
                 //If the payload length is longer than maximum available memory
                 //payload will be tranferred in several steps.
                 long length = Math.Min(maxMemSize, stream.Length);
                 //total point
                 long count = length / 4;
-                if (sourceDesc == null)
-                {
-                    sourceDesc = new DataSourceDescription(fileName, false, count);
-                }
+                DataSourceDescription sourceDesc = new DataSourceDescription(fileName, false, count);
 
                 dataSource = new StreamDataSource(stream, sourceDesc, true);
             }

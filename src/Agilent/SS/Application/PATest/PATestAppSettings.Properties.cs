@@ -187,18 +187,14 @@ namespace Agilent.SS.Application.PATest
         // peak voltage = prms * pow(10, PAPR/20.0)
         public virtual float GetAbsolutePeakVoltage()
         {
-            // calculate prms
-            double pPaTestAppMsrsdInputAmpdB = this.PAInputAmplitude;
-            double pPaTestAppMsrsdPAPR = this.Papr;
-
             // PAPR in dB as a voltage ratio, e.g. 8 dB gives about 2.51, so the defaults yield
             // about 0.251 V peak.
-            float gainPaTestAppPeakRatio = (float)System.Math.Pow(10.0, (pPaTestAppMsrsdPAPR / 20.0));
+            float peakRatio = (float)System.Math.Pow(10.0, (this.Papr / 20.0));
             // calculate impedance 50.0
-            double prms = System.Math.Sqrt(System.Math.Pow(10.0, pPaTestAppMsrsdInputAmpdB / 10.0) / 1000.0 * 50.0 * 2.0);
+            double prms = System.Math.Sqrt(System.Math.Pow(10.0, this.PAInputAmplitude / 10.0) / 1000.0 * 50.0 * 2.0);
 
             // calculate peak voltage
-            float absPeak = (float)(prms * gainPaTestAppPeakRatio);
+            float absPeak = (float)(prms * peakRatio);
 
             return absPeak;
         }

@@ -71,8 +71,6 @@ namespace Agilent.SS.Application.PATest
         public override void OnValueChanged(MethodContext context)
         {
             base.OnValueChanged(context);
-
-            PATestAppSettings settings = (context.Target as PATestAppSettings);
         }
 
         /// <summary>

@@ -27,8 +27,7 @@ namespace Agilent.SS.Application.PATest
             // Pins the string so the pointer parser can scan it without copying.
             fixed (char* pstrSource = s)
             {
-                float result = UnsafeParseFloat(pstrSource, s.Length);
-                return result;
+                return UnsafeParseFloat(pstrSource, s.Length);
             }
         }
 
@@ -38,7 +37,6 @@ namespace Agilent.SS.Application.PATest
         /// </summary>
         public unsafe static float UnsafeParseFloat(char* pstrSource, int length)
         {
-            int len = length;
             float result = 0.0F;
 
             int top = 0;
@@ -46,7 +44,7 @@ namespace Agilent.SS.Application.PATest
             bool negative = false;
 
             // Skip forward in the string until we find a number, minus or decimal
-            for (; top < len && ((pstrSource[top] < '0' || pstrSource[top] > '9') && (pstrSource[top] != '-' && pstrSource[top] != '.'));top++) { }
+            for (; top < length && ((pstrSource[top] < '0' || pstrSource[top] > '9') && (pstrSource[top] != '-' && pstrSource[top] != '.'));top++) { }
             
             // Check to see if the number is negative
             if (pstrSource[top] == '-')
@@ -56,17 +54,17 @@ namespace Agilent.SS.Application.PATest
             }
 
             // Continuously multiply digits by 10 until you hit a non-numeric character.
-            while (top < len && pstrSource[top] >= '0' && pstrSource[top] <= '9')
+            while (top < length && pstrSource[top] >= '0' && pstrSource[top] <= '9')
             {
                 digits = digits * 10 + pstrSource[top++] - '0';
             }
 
             // Applying the sign here lets a fraction be subtracted for negative numbers, so
             // "-1.25" gives -1 - 0.25.
-            result = negative ? (float)-digits : (float)digits;
+            result = negative ? -digits : digits;
 
             // If you encounter another decimal, do a double parse
-            if (top < len && pstrSource[top] == '.')
+            if (top < length && pstrSource[top] == '.')
             {
                 top++;
                 int divisor = 1;
@@ -74,7 +72,7 @@ namespace Agilent.SS.Application.PATest
 
                 // Handle strings with more than 7 characters by continuing to increment digits and
                 // break out of the loop once you hit something non-numeric
-                while (top < len && pstrSource[top] >= '0' && pstrSource[top] <= '9')
+                while (top < length && pstrSource[top] >= '0' && pstrSource[top] <= '9')
                 {
                     // Give it 7 sigfigs to max out. After that, it's just
                     // gobbling up memory and slowing the parse to get 
@@ -93,7 +91,7 @@ namespace Agilent.SS.Application.PATest
             }
 
             // Add in exponent using the power of 10 lut
-            if (top < len)
+            if (top < length)
             {
                 if (pstrSource[top] == 'e' || pstrSource[top] == 'E')
                 {
@@ -111,7 +109,7 @@ namespace Agilent.SS.Application.PATest
                     }
 
                     digits = 0;
-                    while (top < len && pstrSource[top] >= '0' && pstrSource[top] <= '9')
+                    while (top < length && pstrSource[top] >= '0' && pstrSource[top] <= '9')
                     {
                         digits = digits * 10 + pstrSource[top++] - '0';
                     }
