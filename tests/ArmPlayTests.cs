@@ -29,7 +29,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J8_ArmReadsTheFileSetsThePayloadAndTheFailedFileCheckForcesEtMode()
+        public void ArmReadsTheFileSetsThePayloadAndTheFailedFileCheckForcesEtMode()
         {
             using (var host = new TestHost())
             {
@@ -103,7 +103,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J9_ArmWithoutFileDownloadsTheDemoPayload()
+        public void ArmWithoutFileDownloadsTheDemoPayload()
         {
             using (var host = new TestHost())
             {
@@ -127,7 +127,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J10_PlaySendsTheFullSequenceAndDownloadsTheFilePayload()
+        public void PlaySendsTheFullSequenceAndDownloadsTheFilePayload()
         {
             var sbx = PATestAppRegisterMapper.GetInstance()["SBX_CTRL"];
             using (var host = new TestHost())
@@ -184,7 +184,7 @@ namespace PATest.Tests
         [InlineData("StartMarker", false, "SetFakeMarker Apply")]
         [InlineData("ConversionInputType", false, "")]
         [InlineData("IQGain", false, "SetEtDpdMode UsingDpdData SetDdpApplyMode SetDpdLutTable SetDpdLutTable SetEtTable SetIQGain SetETGain SetDpdGain SetEtOffset SetFakeMarker Apply")]
-        public void J11_EachRuntimeChangeSendsItsBranch(string property, bool absolute, string expected)
+        public void EachRuntimeChangeSendsItsBranch(string property, bool absolute, string expected)
         {
             using (var host = Playing())
             {
@@ -234,7 +234,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J11_TablesOver1000ValuesGoInChunks()
+        public void TablesOver1000ValuesGoInChunks()
         {
             using (var host = Playing())
             {
@@ -256,7 +256,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J12_StoppedDevicesSendNothingOnChanges()
+        public void StoppedDevicesSendNothingOnChanges()
         {
             using (var host = Playing())
             {
@@ -270,7 +270,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J13_StatusShowsWhatWasPlayed()
+        public void StatusShowsWhatWasPlayed()
         {
             using (var host = Playing())
             {
@@ -281,7 +281,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J17_PowerCalRunsTheAppPreparationAlone()
+        public void PowerCalRunsTheAppPreparationAlone()
         {
             using (var host = new TestHost())
             {

@@ -8,7 +8,7 @@ namespace PATest.Tests
     public class ClientTests
     {
         [Fact]
-        public void J15_ClientPutsEachCallOnTheLinkAndChecksTheDspApp()
+        public void ClientPutsEachCallOnTheLinkAndChecksTheDspApp()
         {
             var dsp = new SimulatedDsp("EtDpd2", "1.0");
             var client = new PATestAppClient(dsp);

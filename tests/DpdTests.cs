@@ -22,7 +22,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J5_TablesThroughTheProxyGiveTheLutForEachInputType()
+        public void TablesThroughTheProxyGiveTheLutForEachInputType()
         {
             using (var host = new TestHost())
             {
@@ -50,7 +50,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J5_BlockUploadsReadBothByteOrders()
+        public void BlockUploadsReadBothByteOrders()
         {
             using (var host = new TestHost())
             {

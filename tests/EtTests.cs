@@ -7,7 +7,7 @@ namespace PATest.Tests
     public class EtTests
     {
         [Fact]
-        public void J6_ShapingTableGainAndCommonModeThroughTheProxy()
+        public void ShapingTableGainAndCommonModeThroughTheProxy()
         {
             using (var host = new TestHost())
             {
@@ -33,7 +33,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J6_BlockUploadReadsBothByteOrders()
+        public void BlockUploadReadsBothByteOrders()
         {
             using (var host = new TestHost())
             {

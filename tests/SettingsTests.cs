@@ -8,7 +8,7 @@ namespace PATest.Tests
     public class SettingsTests
     {
         [Fact]
-        public void J4_CouplingsRunThroughTheProxies()
+        public void CouplingsRunThroughTheProxies()
         {
             using (var host = new TestHost())
             {
@@ -31,7 +31,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J4_ProxyWithoutInterceptorWritesTheTargetItReads()
+        public void ProxyWithoutInterceptorWritesTheTargetItReads()
         {
             var settings = new ProxyPATestAppSettings0(new PATestAppSettings(), null);
             var dpd = new ProxyDpdSettings1(new DpdSettings(), null);
@@ -65,7 +65,7 @@ namespace PATest.Tests
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void J4_OnlyTheWaveformSourceMarksThePayloadChanged(bool changed)
+        public void OnlyTheWaveformSourceMarksThePayloadChanged(bool changed)
         {
             using (var host = new TestHost())
             {
@@ -84,7 +84,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J7_SaveAndRecallBringTheSetupBackAndMarkThePayloadChanged()
+        public void SaveAndRecallBringTheSetupBackAndMarkThePayloadChanged()
         {
             using (var host = new TestHost())
             {

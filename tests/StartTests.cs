@@ -15,7 +15,7 @@ namespace PATest.Tests
     public class StartTests
     {
         [Fact]
-        public void J1_MefExportLoadsAndStarts()
+        public void MefExportLoadsAndStarts()
         {
             using (var catalog = new DirectoryCatalog(AppContext.BaseDirectory, "Agilent.SS.Application.PATest.dll"))
             using (var container = new CompositionContainer(catalog))
@@ -44,7 +44,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J2_LicenceManagerFindsNoLicenceForTheAppKey()
+        public void LicenceManagerFindsNoLicenceForTheAppKey()
         {
             using (var host = new TestHost())
             {
@@ -54,7 +54,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J2_ExampleHostRefusesArmPlayAndPowerCal()
+        public void ExampleHostRefusesArmPlayAndPowerCal()
         {
             MethodInfo main = Assembly.Load("PATestHost").GetType("PATestHost.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
             TextWriter console = Console.Out;
@@ -76,7 +76,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J3_ConfigurationTunesTheSignalGeneratorPeer()
+        public void ConfigurationTunesTheSignalGeneratorPeer()
         {
             using (var host = new TestHost())
             {
@@ -86,7 +86,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J14_OpeningTheDeviceEnablesTheTsRxGasket()
+        public void OpeningTheDeviceEnablesTheTsRxGasket()
         {
             var gasket = PATestAppRegisterMapper.GetInstance()["GASKET_CTRL.TSRX_ENABLE"];
             int before = gasket.Writes.Count;

@@ -10,7 +10,7 @@ namespace PATest.Tests
         [InlineData("|-1.5e2", -150f)]
         [InlineData("2.5e-1", 0.25f)]
         [InlineData("1e+2", 100f)]
-        public void J16_ParseFloatSkipsLeadingTextAndReadsSignFractionExponent(string text, float expected)
+        public void ParseFloatSkipsLeadingTextAndReadsSignFractionExponent(string text, float expected)
         {
             Assert.Equal(expected, PATestStaticMethods.ParseFloat(text), 5);
         }
@@ -22,7 +22,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J16_StringToFloatsAndBackKeepsPairs()
+        public void StringToFloatsAndBackKeepsPairs()
         {
             float[] values = PATestStaticMethods.StringToFloats("0,0.7;1,3.8");
             Assert.Equal(new[] { 0f, 0.7f, 1f, 3.8f }, values);
@@ -42,7 +42,7 @@ namespace PATest.Tests
         }
 
         [Fact]
-        public void J16_SwapBytesReversesEachWholeGroupOfFour()
+        public void SwapBytesReversesEachWholeGroupOfFour()
         {
             byte[] bytes = { 0, 1, 2, 3, 4, 5 };
             PATestStaticMethods.SwapBytes(bytes);
