@@ -14,7 +14,7 @@ namespace PATest.Tests
     {
         private static readonly M[] FullApply =
         {
-            M.SetEtDpdMode, M.UsingDpdData, M.SetDdpApplyMode, M.SetDpdLutTable, M.SetDpdLutTable, M.SetEtTable,
+            M.SetEtDpdMode, M.UsingDpdData, M.SetDpdApplyMode, M.SetDpdLutTable, M.SetDpdLutTable, M.SetEtTable,
             M.SetIQGain, M.SetETGain, M.SetDpdGain, M.SetEtOffset, M.SetFakeMarker, M.Apply,
         };
 
@@ -183,7 +183,7 @@ namespace PATest.Tests
         [InlineData("DpdEnabled", false, "SetEtDpdMode UsingDpdData Apply")]
         [InlineData("StartMarker", false, "SetFakeMarker Apply")]
         [InlineData("ConversionInputType", false, "")]
-        [InlineData("IQGain", false, "SetEtDpdMode UsingDpdData SetDdpApplyMode SetDpdLutTable SetDpdLutTable SetEtTable SetIQGain SetETGain SetDpdGain SetEtOffset SetFakeMarker Apply")]
+        [InlineData("IQGain", false, "SetEtDpdMode UsingDpdData SetDpdApplyMode SetDpdLutTable SetDpdLutTable SetEtTable SetIQGain SetETGain SetDpdGain SetEtOffset SetFakeMarker Apply")]
         public void EachRuntimeChangeSendsItsBranch(string property, bool absolute, string expected)
         {
             using (var host = Playing())

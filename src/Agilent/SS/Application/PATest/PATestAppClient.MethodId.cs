@@ -19,7 +19,7 @@ namespace Agilent.SS.Application.PATest
             SetDpdGain,
             SetEtOffset,
             SetFakeMarker,
-            SetDdpApplyMode,
+            SetDpdApplyMode,
         }
     }
 }

@@ -55,12 +55,12 @@ namespace Agilent.SS.Application.PATest
         /// <summary>
         /// Set if use DPD data
         /// </summary>
-        /// <param name="isUisngDpd">true in use DPD LUT table, false to use linear(1,0) </param>
-        public void UsingDpdData(bool isUisngDpd)
+        /// <param name="isUsingDpd">true in use DPD LUT table, false to use linear(1,0) </param>
+        public void UsingDpdData(bool isUsingDpd)
         {
             int seqNo = incSeqNo();
             var request = new Request((int)MethodId.UsingDpdData, seqNo, maxMsgLength);
-            request.write(isUisngDpd);
+            request.write(isUsingDpd);
             Response response = null;
             Transaction(request, seqNo, TimeoutMs, out response);
         }
@@ -79,13 +79,13 @@ namespace Agilent.SS.Application.PATest
         /// <summary>
         /// Write lut of et table to load-in memory of DSP
         /// </summary>
-        /// <param name="talbeIndex">Table index</param>
+        /// <param name="tableIndex">Table index</param>
         /// <param name="TableValue">Table value</param>
-        public void SetEtTable(int talbeIndex, float[] TableValue)
+        public void SetEtTable(int tableIndex, float[] TableValue)
         {
             int seqNo = incSeqNo();
             var request = new Request((int)MethodId.SetEtTable, seqNo, maxMsgLength);
-            request.write(talbeIndex);
+            request.write(tableIndex);
             // Length goes out ahead of the values so the receiver knows how many floats follow;
             // callers keep each chunk at 1000 or fewer.
             int length = TableValue.Length;
@@ -115,15 +115,15 @@ namespace Agilent.SS.Application.PATest
         /// <summary>
         /// Write amam and ampm lut of DPD to DSP
         /// </summary>
-        /// <param name="talbeIndex"></param>
+        /// <param name="tableIndex"></param>
         /// <param name="TableValue"></param>
-        public void SetDpdLutTable(int talbeIndex, float[] TableValue)
+        public void SetDpdLutTable(int tableIndex, float[] TableValue)
         {
             int seqNo = incSeqNo();
             var request = new Request((int)MethodId.SetDpdLutTable, seqNo, maxMsgLength);
             // Must run before any write, since it may replace the request object.
             UpdateRequestLength(ref request, (int)MethodId.SetDpdLutTable, seqNo);
-            request.write(talbeIndex);
+            request.write(tableIndex);
             int length = TableValue.Length;
             request.write(length);
             int iIndex;
@@ -250,10 +250,10 @@ namespace Agilent.SS.Application.PATest
         /// Set if amam firstorder
         /// </summary>
         /// <param name="isAmAmFirst"></param>
-        public void SetDdpApplyMode(bool isAmAmFirst)
+        public void SetDpdApplyMode(bool isAmAmFirst)
         {
             int seqNo = incSeqNo();
-            var request = new Request((int)MethodId.SetDdpApplyMode, seqNo, maxMsgLength);
+            var request = new Request((int)MethodId.SetDpdApplyMode, seqNo, maxMsgLength);
             request.write(isAmAmFirst);
             Response response = null;
             Transaction(request, seqNo, TimeoutMs, out response);

@@ -265,7 +265,7 @@ namespace Agilent.SS.Application.PATest
                 // mode before the tables go out.
                 CheckLicenseFlag();
                 m_rtClient.UsingDpdData(etdpdSetting.DpdSettings.DpdEnabled);
-                m_rtClient.SetDdpApplyMode(etdpdSetting.DpdSettings.LutApplyMode == LutApplyMode.AmAmFirst || etdpdSetting.DpdSettings.LutApplyMode == LutApplyMode.AmAmOnly);
+                m_rtClient.SetDpdApplyMode(etdpdSetting.DpdSettings.LutApplyMode == LutApplyMode.AmAmFirst || etdpdSetting.DpdSettings.LutApplyMode == LutApplyMode.AmAmOnly);
 
                 Tuple<float[], float[], float> LutTable = etdpdSetting.DpdSettings.GetLutTable(etdpdSetting.GetAbsolutePeakVoltage());
 
