@@ -87,13 +87,21 @@ namespace PATest.Tests
 
         /// <summary>
         /// Arms with a waveform file and waits for the licence callback, which the thread pool runs
-        /// and which here always forces ET mode and Apply on the DSP.
+        /// and which here always forces ET mode and Apply on the DSP. The pool's threads are held
+        /// until the arm returns, so the callback, queued behind them, cannot drop the flag before
+        /// the arm's own check.
         /// </summary>
         public void ArmWithFile(string fileName)
         {
             int start = Dsp.Requests.Length;
             Settings.WaveformFileName = fileName;
+            var hold = new ManualResetEventSlim();
+            for (int i = ThreadPool.ThreadCount + 4 * Environment.ProcessorCount; i >= 0; i--)
+            {
+                ThreadPool.QueueUserWorkItem(_ => hold.Wait());
+            }
             App.ArmProcedure.Execute();
+            hold.Set();
             Stopwatch waited = Stopwatch.StartNew();
             while (Dsp.Requests.Length < start + 2)
             {
